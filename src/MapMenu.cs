@@ -9,6 +9,7 @@ public class MapMenu : MonoBehaviour, EvmeTo.MyAd.IMyAdListener, PKButton.IPKBut
 	// Use this for initialization
 	void Start () {
 		backButton.addPKButtonListener (this);
+		myAd.addMyAdListener (this);
 
 		BridgeHelper.setAdVisibility (true, true);
 
