@@ -28,8 +28,13 @@ public static class Program {
 	public static void Start () {
 		quit = false;
 		Player.buildScene = Scenes.Build;
-		Application.quitting += () => quit = true;
+		Application.quitting -= Quit;
+		Application.quitting += Quit;
 		Run ("load MainMenu");
+	}
+
+	static void Quit () {
+		quit = true;
 	}
 
 	/// <summary>

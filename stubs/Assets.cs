@@ -65,7 +65,7 @@ namespace UnityEngine {
 			} else if ((typeof (T) == typeof (Texture2D) || typeof (T) == typeof (Sprite)) && File.Exists (file + ".png")) {
 				// The PNG header holds the width and height, big-endian, at bytes 16 and 20.
 				byte[] png = File.ReadAllBytes (file + ".png");
-				Texture2D texture = new Texture2D (BigEndian (png, 16), BigEndian (png, 20)) { name = path };
+				Texture2D texture = new Texture2D (BigEndian (png, 16), BigEndian (png, 20));
 				asset = typeof (T) == typeof (Sprite) ? Sprite.Create (texture, new Rect (0, 0, texture.width, texture.height), Vector2.zero) : texture;
 			}
 
