@@ -42,7 +42,19 @@ public class MainMenu : MonoBehaviour, BridgeHelper.IDialogListener, PKButton.IP
 		// Attr.characterIndex must be a valid index into mrJumps.
 		mrJumps [Attr.characterIndex].gameObject.SetActive (true);
 
-		canRun = true;
+		// A locked character kept from before the settings shows its lock again.
+		canRun = levelUnlock >= Attr.characterIndex;
+
+		if (!canRun) {
+			lockObject.SetActive (true);
+			unlockLabel.gameObject.SetActive (true);
+
+			unlockLabel.setText ("" + Attr.characterIndex);
+
+			unlockLabel.Build ();
+
+			tapToPlay.transform.localScale = new Vector3 (0, 0, 1);
+		}
 
 		BridgeHelper.setAdVisibility (true, true);
 	}

@@ -28,6 +28,9 @@ public class MenuTests : GameTest {
 		Assert.Equal (new [] { false, false, false, true }, Enumerable.Range (0, 4).Select (i => Obj ("mrJump" + i).activeSelf));
 		Assert.True (Obj ("lock").activeSelf);
 		Assert.Equal ("3", Text ("unlockLabel"));
+		Run ("tap setting", "tap back");
+		Assert.True (Obj ("lock").activeSelf);
+		Assert.Equal ("3", Text ("unlockLabel"));
 		Run ("tap MainMenu");
 		Assert.Equal ("MainMenu", Scene);
 

@@ -153,7 +153,7 @@ public class BitmapFontGui {
 
 				if (labelObject.transform.childCount > 0) {
 						Transform tmp = labelObject.transform;
-						for (int j = 0; j < tmp.childCount; j++) {
+						for (int j = tmp.childCount - 1; j >= 0; j--) {
 							// Destroy is not allowed in edit mode outside play, so
 							// DestroyImmediate is used there.
 							if (Application.isEditor && !Application.isPlaying) {
