@@ -12,7 +12,7 @@ namespace EvmeTo {
 public class BitmapFontGui {
 		private Dictionary<string, Sprite> sprites;
 		private Dictionary<string, Vector3> xyoffset_xadvances;
-		private Dictionary<string, UnityEngine.Rect> rects;
+		private Dictionary<string, Rect> rects;
 		private GameObject labelObject;
 		private GameObject fontObject;
 		private Color color;
@@ -30,7 +30,7 @@ public class BitmapFontGui {
 				this.labelObject = labelObject;
 	
 		sprites = bitmapFont.getSprites ();
-		xyoffset_xadvances = bitmapFont.get_XYOffset_XAdvanve ();
+		xyoffset_xadvances = bitmapFont.getXYOffsetXAdvances ();
 		rects = bitmapFont.getRects ();
 
 		}
@@ -38,7 +38,7 @@ public class BitmapFontGui {
 		public BitmapFontGui (Texture2D texture, TextAsset xmlAsset) {
 				sprites = new Dictionary<string, Sprite> ();
 				xyoffset_xadvances = new Dictionary<string, Vector3> ();
-		 		rects = new Dictionary<string, UnityEngine.Rect> ();
+		 		rects = new Dictionary<string, Rect> ();
 
 		
 				float textureHeight = texture.height;
@@ -66,14 +66,14 @@ public class BitmapFontGui {
 			
 				}
 		
-				addPaces ();
+				addSpaces ();
 		}
 		/// <summary>
 		/// Space and tab have no sprite, only advances of 12 and 36 pixels. The null sprite keeps
 		/// ContainsKey true, so they still move the pen. A sheet that defines space makes these
 		/// Adds throw.
 		/// </summary>
-		private void addPaces () {
+		private void addSpaces () {
 				sprites.Add (" ", null);
 				sprites.Add ("\t", null);
 				rects.Add (" ", new Rect (0, 0, 12, 0));
@@ -91,7 +91,7 @@ public class BitmapFontGui {
 				fontObject.transform.localRotation = Quaternion.identity;
 		
 
-				float tmpOffsetY = 0f;
+				float baseOffsetY = 0f;
 				float correctOffsetX = 0f;
 				// The first character sets the reference line, so empty or null text throws here.
 				string charText = text [0].ToString ();
@@ -111,7 +111,7 @@ public class BitmapFontGui {
 
 						 // An advance of 24 pixels moves the pen by 0.24 units plus kerning.
 						 correctOffsetX += (xyo_adv.z / 100 + kerning);
-			 		tmpOffsetY = ((xyo_adv.y+rects[charText].height)/100);
+			 		baseOffsetY = ((xyo_adv.y+rects[charText].height)/100);
 
 			}		
 				for (int i = 1, maxLen = text.Length; i < maxLen; i++) {
@@ -129,12 +129,11 @@ public class BitmapFontGui {
 								charObject.transform.localRotation = Quaternion.identity;
 
 
-						 	Rect rect = rects [tmpText];
 					 		Vector3 xyo_adv = xyoffset_xadvances [tmpText];
 					 		// Offsets each glyph by the difference between the first glyph's
 					 		// yoffset plus height and its own. If that sum is 30 for the first
 					 		// glyph and 25 for this one, the glyph sits 0.05 units higher.
-					 		charObject.transform.localPosition = new Vector3 (correctOffsetX, -xyo_adv.y / 100 - (rects [tmpText].height) / 100 + tmpOffsetY, 0f);
+					 		charObject.transform.localPosition = new Vector3 (correctOffsetX, -xyo_adv.y / 100 - (rects [tmpText].height) / 100 + baseOffsetY, 0f);
 								correctOffsetX += (xyo_adv.z / 100 + kerning);
 					
 			}
@@ -152,14 +151,13 @@ public class BitmapFontGui {
 		{
 
 				if (labelObject.transform.childCount > 0) {
-						Transform tmp = labelObject.transform;
-						for (int j = tmp.childCount - 1; j >= 0; j--) {
+						for (int j = labelObject.transform.childCount - 1; j >= 0; j--) {
 							// Destroy is not allowed in edit mode outside play, so
 							// DestroyImmediate is used there.
 							if (Application.isEditor && !Application.isPlaying) {
-								GameObject.DestroyImmediate (tmp.GetChild (j).gameObject);
+								GameObject.DestroyImmediate (labelObject.transform.GetChild (j).gameObject);
 							}else{
-							 	GameObject.Destroy (tmp.GetChild (j).gameObject);
+							 	GameObject.Destroy (labelObject.transform.GetChild (j).gameObject);
 							}
 				}
 				}
@@ -194,10 +192,10 @@ public class BitmapFontGui {
 		public Dictionary<string, Sprite> getSprites () {
 			return sprites;
 		}
-		public Dictionary<string, Vector3> get_XYOffset_XAdvanve () {
+		public Dictionary<string, Vector3> getXYOffsetXAdvances () {
 			return xyoffset_xadvances;
 		}
-		public Dictionary<string, UnityEngine.Rect> getRects () {
+		public Dictionary<string, Rect> getRects () {
 			return rects;
 		}
 }
