@@ -4,7 +4,7 @@ public class Square : MonoBehaviour {
 	private float angle;
 	private bool isRunning;
 	private float scale;
-	private float redu;
+	private float scaleStep;
 	private bool isFlySquare;
 	private Color[] colors;
 	private float delayTime;
@@ -29,7 +29,7 @@ public class Square : MonoBehaviour {
 	// Use this for initialization
 	void Start () {
 		scale = 1;
-		redu = 0.1f;
+		scaleStep = 0.1f;
 	}
 	
 	// Update is called once per frame
@@ -39,13 +39,13 @@ public class Square : MonoBehaviour {
 
 			transform.rotation = Quaternion.Euler (0, 0, angle);
 
-			scale += redu;
+			scale += scaleStep;
 
 			transform.localScale = new Vector3 (scale, scale, 1);
 
 			// Scale moves per frame, not per second: it peaks near 1.55 after ten frames, then
 			// reaches zero and deactivates at about frame 29.
-			redu -= 0.01f;
+			scaleStep -= 0.01f;
 
 			if (scale <= 0) {
 				gameObject.SetActive (false);

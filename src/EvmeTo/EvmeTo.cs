@@ -52,13 +52,13 @@ namespace EvmeTo {
 				"https://play.google.com/store/apps/details?id=com.example.gametwo"
 			};
 
-			int rand2 = 0;
+			int adIndex = 0;
 
 			// The banner sprite ad_banner_N pairs with link index N-1, so the links and resources
 			// must stay in step.
-			link = links [rand2];
+			link = links [adIndex];
 
-			banner.gameObject.GetComponent <SpriteRenderer> ().sprite = Resources.Load <Sprite> ("MyAds/ad_banner_" + (rand2 + 1));
+			banner.gameObject.GetComponent <SpriteRenderer> ().sprite = Resources.Load <Sprite> ("MyAds/ad_banner_" + (adIndex + 1));
 
 			banner.addAdButtonListener (this);
 			banner.buttonIndex = 0;
