@@ -40,7 +40,7 @@ public class MainMenu : MonoBehaviour, BridgeHelper.IDialogListener, PKButton.IP
 		SoundManger.PlayMenuAudio ();
 
 		// Attr.characterIndex must be a valid index into mrJumps.
-		mrJumps [Attr.characterIndex].gameObject.SetActive (true);
+		mrJumps [Attr.characterIndex].SetActive (true);
 
 		// A locked character kept from before the settings shows its lock again.
 		canRun = levelUnlock >= Attr.characterIndex;
@@ -89,7 +89,7 @@ public class MainMenu : MonoBehaviour, BridgeHelper.IDialogListener, PKButton.IP
 			}
 			
 			for (int i = 0; i < mrJumps.Length; i++) {
-				mrJumps [i].gameObject.SetActive (i == Attr.characterIndex);
+				mrJumps [i].SetActive (i == Attr.characterIndex);
 			}
 
 			// Example: with STAGE 1, characters 2 and 3 show the lock and their own index as the
@@ -125,7 +125,7 @@ public class MainMenu : MonoBehaviour, BridgeHelper.IDialogListener, PKButton.IP
 			}
 
 			for (int i = 0; i < mrJumps.Length; i++) {
-				mrJumps [i].gameObject.SetActive (i == Attr.characterIndex);
+				mrJumps [i].SetActive (i == Attr.characterIndex);
 			}
 
 			if (levelUnlock < Attr.characterIndex) {

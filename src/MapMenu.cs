@@ -41,9 +41,7 @@ public class MapMenu : MonoBehaviour, EvmeTo.MyAd.IMyAdListener, PKButton.IPKBut
 		}
 
 		// About a 15% chance to show the in-house ad.
-		int rand = Random.Range (0, 100);
-
-		if (rand < 15) {
+		if (Random.Range (0, 100) < 15) {
 			myAd.gameObject.SetActive (true);
 		}
 	}
