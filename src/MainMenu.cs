@@ -113,7 +113,7 @@ public class MainMenu : MonoBehaviour, BridgeHelper.IDialogListener, PKButton.IP
 
 				canRun = true;
 
-				tapToPlay.transform.localScale = new Vector3 (1, 1, 1);
+				tapToPlay.transform.localScale = Vector3.one;
 			}
 
 			break;
@@ -145,7 +145,7 @@ public class MainMenu : MonoBehaviour, BridgeHelper.IDialogListener, PKButton.IP
 				
 				canRun = true;
 				
-				tapToPlay.transform.localScale = new Vector3 (1, 1, 1);
+				tapToPlay.transform.localScale = Vector3.one;
 			}
 
 			break;

@@ -24,7 +24,7 @@ public class PKButton : MonoBehaviour {
 	/// </summary>
 	void OnMouseUp () {
 		if (gameObject.GetComponent <SpriteRenderer> () != null) {
-			gameObject.GetComponent <SpriteRenderer> ().color = new Color (1, 1, 1, 1);
+			gameObject.GetComponent <SpriteRenderer> ().color = Color.white;
 		}
 
 		if (pkButtonListener != null) {

@@ -12,6 +12,9 @@ namespace UnityEngine {
 	}
 
 	public record struct Vector3 (float x, float y, float z) {
+		public static Vector3 zero { get { return new Vector3 (0, 0, 0); } }
+		public static Vector3 one { get { return new Vector3 (1, 1, 1); } }
+
 		public static Vector3 operator + (Vector3 a, Vector3 b) {
 			return new Vector3 (a.x + b.x, a.y + b.y, a.z + b.z);
 		}

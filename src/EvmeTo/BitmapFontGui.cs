@@ -87,7 +87,7 @@ public class BitmapFontGui {
 				removeChildren ();
 				fontObject = new GameObject ("BitmapFont");
 				fontObject.transform.parent = labelObject.transform;
-				fontObject.transform.localPosition = new Vector3 (0, 0, 0);
+				fontObject.transform.localPosition = Vector3.zero;
 				fontObject.transform.localRotation = Quaternion.identity;
 		
 

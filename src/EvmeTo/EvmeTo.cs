@@ -21,7 +21,7 @@ namespace EvmeTo {
 
 		void OnMouseUp () {
 			if (gameObject.GetComponent <SpriteRenderer> () != null) {
-				gameObject.GetComponent <SpriteRenderer> ().color = new Color (1, 1, 1, 1);
+				gameObject.GetComponent <SpriteRenderer> ().color = Color.white;
 			}
 
 			if (adButtonListener != null) {
