@@ -6,7 +6,7 @@ public class Item : MonoBehaviour {
 	public bool hasDragged { get; set; }
 
 	private float delayTime;
-	private bool check;
+	private bool clickPending;
 
 	private IItemListener itemListener;
 
@@ -23,19 +23,19 @@ public class Item : MonoBehaviour {
 	/// A second release during the wait does not restart the timer.
 	/// </summary>
 	void OnMouseUp () {
-		if (!check) {
-			check = true;
+		if (!clickPending) {
+			clickPending = true;
 			delayTime = 0;
 		}
 	}
 
 	// Update is called once per frame
 	void Update () {
-		if (check) {
+		if (clickPending) {
 			delayTime += Time.deltaTime;
 
 			if (delayTime >= 0.2f) {
-				check = false;
+				clickPending = false;
 
 				if (!hasDragged && itemListener != null) {
 					itemListener.Item_Clicked (itemIndex);
